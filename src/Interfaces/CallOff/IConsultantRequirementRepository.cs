@@ -1,0 +1,22 @@
+using Domain.Entities;
+using Domain.Entities.Shared;
+
+namespace Application.Interfaces.CallOff
+{
+   public interface IConsultantRequirementRepository
+   {
+      Task<IServiceResponse<Domain.Entities.ConsultantRequirement>> GetAsyncById(Guid consultantRequirementId);
+
+      /// <summary>
+      /// Sorted and paged like the calloff repository, but with no count method, so totals are not
+      /// available here.
+      /// </summary>
+      Task<List<Domain.Entities.ConsultantRequirement>> GetAllPagedAsyncBy(string sortString, BlazorBootstrap.SortDirection sortDirection, int pageNumber, int pageSize);
+
+      Task<SaveStatus> Create(ConsultantRequirement consultantRequirement);
+
+      Task<SaveStatus> Update(ConsultantRequirement consultantRequirement);
+
+      Task<SaveStatus> Delete(Guid consultantRequirementId);
+   }
+}

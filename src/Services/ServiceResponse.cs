@@ -1,0 +1,14 @@
+using System.Net;
+using Application.Interfaces;
+
+namespace Application.Services;
+
+internal partial class ServiceResponse<DTO> : IServiceResponse<DTO>
+{
+    /// <summary>
+    /// Both properties can only be set inside the class.
+    /// </summary>
+    public HttpStatusCode StatusCode { get; private set; }
+
+    public DTO Value { get; private set; }
+}
