@@ -41,11 +41,11 @@ public class MappingProfile : Profile
                 opt => opt.MapFrom(src => src.WorkType.HasValue ? (WorkType)src.WorkType.Value : (WorkType?)null))
             .ForMember(target => target.AttachmentContributions,
                 opt => opt.MapFrom(src =>
-                    src.FileContributions.Where(c => c.Files.Count > 0 && c.Files.First().Type != (short)AttachmentType.Cv)
+                    src.FileContributions.Where(c => c.Files.Count > 0 && c.Files.First().Type != (short)AttachmentType.CV)
                         .ToList()))
             .ForMember(target => target.CvContributions,
                 opt => opt.MapFrom(src =>
-                    src.FileContributions.Where(c => c.Files.Count > 0 && c.Files.First().Type == (short)AttachmentType.Cv)
+                    src.FileContributions.Where(c => c.Files.Count > 0 && c.Files.First().Type == (short)AttachmentType.CV)
                         .ToList()))
             .ForMember(target => target.HasPenalty, opt => opt.MapFrom(src => !string.IsNullOrWhiteSpace(src.Penalty)))
             .ForMember(target => target.IsPublish, opt => opt.Ignore())

@@ -66,6 +66,12 @@ namespace Application.Policies
 
         private partial class PropertyPolicy
         {
+            public PropertyPolicy(PropertyInfo property)
+            {
+                Property = property;
+                IsAllowed = AllowPropertyChangePolicies.DefaultEquals;
+            }
+
             public PropertyInfo Property 
             { 
                 get;

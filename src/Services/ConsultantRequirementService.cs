@@ -1,3 +1,4 @@
+using Application.Interfaces;
 using Application.Interfaces.CallOff;
 using Application.Models;
 using Application.Models.CallOffDto;

@@ -5,6 +5,12 @@ namespace Application.Services;
 
 internal partial class ServiceResponse<DTO> : IServiceResponse<DTO>
 {
+    public ServiceResponse(HttpStatusCode statusCode, DTO value)
+    {
+        StatusCode = statusCode;
+        Value = value;
+    }
+
     /// <summary>
     /// Both properties can only be set inside the class.
     /// </summary>
