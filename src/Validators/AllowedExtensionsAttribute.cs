@@ -53,7 +53,7 @@ public class AllowedExtensionsAttribute : ValidationAttribute
                 // CV types, and fewer than two entries throws.
                 if (!_extensions.GetValue(0).Equals(extension) && !_extensions.GetValue(1).Equals(extension))
                 {
-                    extensions.Append(_extensions.GetValue(1) + ", " + _extensions.GetValue(4));
+                    extensions.Append(_extensions.GetValue(0) + ", " + _extensions.GetValue(1));
                     
                     return new ValidationResult($"The file extension for CVs is not allowed, allowed extensions {extensions}.");
                 }
