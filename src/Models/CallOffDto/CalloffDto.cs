@@ -66,15 +66,15 @@ namespace Application.Models.CallOffDto
         // This field combines the date and time into one to facilitate filtering
         public DateTime? Deadline
         {
-            // Builds midnight of DeadlineDate with Kind Unspecified, then adds the time of day,
-            // e.g. 2024-05-10 plus 14:30 gives 2024-05-10 14:30.
+            // Builds midnight of DeadlineDate with Kind Utc, then adds the time of day,
+            // e.g. 2024-05-10 plus 14:30 gives 2024-05-10 14:30 UTC.
             get
             {
                 // Returns null unless both parts are set, so a date with no time never yields a
                 // deadline.
                 if (DeadlineDate.HasValue && DeadlineTime.HasValue)
                 {
-                    var dt = new DateTime(DeadlineDate.Value.Year, DeadlineDate.Value.Month, DeadlineDate.Value.Day);
+                    var dt = new DateTime(DeadlineDate.Value.Year, DeadlineDate.Value.Month, DeadlineDate.Value.Day, 0, 0, 0, DateTimeKind.Utc);
                     return dt.AddTicks(DeadlineTime.Value.Ticks);
                 }
                 return null;
@@ -84,8 +84,8 @@ namespace Application.Models.CallOffDto
                 if (value.HasValue)
                 {
                     // ConvertTimeToUtc treats a Local or Unspecified value as local time and
-                    // leaves a Utc value unchanged, so the stored date and time are in UTC while
-                    // the getter returns them with Kind Unspecified.
+                    // leaves a Utc value unchanged, so the stored date and time are in UTC and
+                    // the getter returns them with Kind Utc.
                     value = TimeZoneInfo.ConvertTimeToUtc(value.Value);
                     // The UTC date can differ from the local date near midnight, e.g. 00:30 local
                     // at UTC+2 becomes 22:30 on the previous day.
