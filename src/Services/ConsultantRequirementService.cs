@@ -45,12 +45,11 @@ public class ConsultantRequirementService : IConsultantRequirementService
         var list = await _contex.GetAllPagedAsyncBy(request.SortString, request.SortDirection, request.PageNumber, request.PageSize);
         var mapped = _mapper.Map<List<ConsultantRequirementDto>>(list);
 
-        // TotalCount is the number of items on this page, not the total across all pages; a page
-        // of 10 out of 57 rows reports 10.
+        // TotalCount is the total across all pages; a page of 10 out of 57 rows reports 57.
         var response = new ClientPagingResponse<ConsultantRequirementDto>
         {
             Data = mapped,
-            TotalCount = mapped.Count
+            TotalCount = await _contex.GetTotalCount()
         };
         
         return response;

@@ -24,6 +24,8 @@ public class ConsultantRequirementRepository(CallOffDbContext context) : Reposit
     public Task<List<ConsultantRequirement>> GetAllPagedAsyncBy(string sortString, SortDirection sortDirection, int pageNumber, int pageSize) =>
         Page(WithTypes(), sortString, sortDirection, pageNumber, pageSize, "Id").ToListAsync();
 
+    public Task<int> GetTotalCount() => Context.ConsultantRequirements.CountAsync();
+
     public Task<SaveStatus> Create(ConsultantRequirement consultantRequirement)
     {
         consultantRequirement.Id = Guid.Empty;

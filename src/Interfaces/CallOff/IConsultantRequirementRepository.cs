@@ -8,10 +8,11 @@ namespace Application.Interfaces.CallOff
       Task<IServiceResponse<Domain.Entities.ConsultantRequirement>> GetAsyncById(Guid consultantRequirementId);
 
       /// <summary>
-      /// Sorted and paged like the calloff repository, but with no count method, so totals are not
-      /// available here.
+      /// Sorted and paged like the calloff repository; GetTotalCount gives the total across all pages.
       /// </summary>
       Task<List<Domain.Entities.ConsultantRequirement>> GetAllPagedAsyncBy(string sortString, BlazorBootstrap.SortDirection sortDirection, int pageNumber, int pageSize);
+
+      Task<int> GetTotalCount();
 
       Task<SaveStatus> Create(ConsultantRequirement consultantRequirement);
 
