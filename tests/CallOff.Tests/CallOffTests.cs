@@ -38,9 +38,13 @@ public class CallOffTests(CallOffApi api)
 
         calloff["status"] = 2;
         calloff["notes"] = "Now in progress";
+        calloff["deadline"] = "2030-01-01T12:00:00Z";
+        calloff.AsObject().Remove("deadlineDate");
+        calloff.AsObject().Remove("deadlineTime");
         Assert.Equal(HttpStatusCode.OK, (await client.PutAsJsonAsync("callOff/Update", calloff)).StatusCode);
         var updated = await client.GetJson($"callOff/Get?id={id}");
         Assert.Equal("Now in progress", (string)updated["notes"]!);
+        Assert.Equal("2030-01-01T12:00:00Z", (string)updated["deadline"]!);
         Assert.Single(updated["consultantRequirements"]!.AsArray());
 
         updated["status"] = 4;
@@ -161,8 +165,10 @@ public class CallOffTests(CallOffApi api)
         Assert.Equal("Reviews the design", (string)updated["text"]!);
         Assert.Null(updated["competence"]);
 
+        await client.PostAsJsonAsync("consultantReq/Create", requirement);
         var page = await client.GetJson("consultantReq/List?pageSize=1000");
         Assert.Contains(page["data"]!.AsArray(), r => (string)r!["id"]! == requirementId);
+        Assert.Equal(page["data"]!.AsArray().Count, (int)(await client.GetJson("consultantReq/List?pageSize=1"))["totalCount"]!);
 
         Assert.Equal(HttpStatusCode.OK, (await client.DeleteAsync($"consultantReq/Delete?id={requirementId}")).StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"consultantReq/Get?id={requirementId}")).StatusCode);
