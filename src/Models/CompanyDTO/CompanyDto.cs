@@ -23,15 +23,14 @@ namespace Application.Models.CompanyDTO
         public override bool Equals(object? obj)
         {
             CompanyDto c = (obj as CompanyDto)!;
-            // The list is compared with List.Equals, which is reference equality, so two DTOs with
-            // equal but separate lists are not equal.
-            return c != null && this.LimeId == c.LimeId && this.CompanyName == c.CompanyName && this.Status == c.Status && this.CalloffRelations.Equals(c.CalloffRelations);
+            // The lists are compared element by element, in order.
+            return c != null && this.LimeId == c.LimeId && this.CompanyName == c.CompanyName && this.Status == c.Status && this.CalloffRelations.SequenceEqual(c.CalloffRelations);
         }
 
         public override int GetHashCode()
         {
-            // The hash uses the list reference, which matches the reference comparison in Equals.
-            return HashCode.Combine(LimeId, CompanyName, Status, CalloffRelations);
+            // The hash folds in the list's elements, which matches the element comparison in Equals.
+            return CalloffRelations.Aggregate(HashCode.Combine(LimeId, CompanyName, Status), HashCode.Combine);
         }
     }
 }
