@@ -12,7 +12,7 @@ namespace Application.Policies
         }
 
         /// <summary>
-        /// Compares collections by count and membership, ignoring order, and treats null as empty.
+        /// Compares collections by how often each element occurs, ignoring order, and treats null as empty.
         /// </summary>
         public static bool CollectionEquals<E>(object currentObject, object updatedObject)
         {
@@ -21,9 +21,8 @@ namespace Application.Policies
             if (currentCollection.Count != updatedCollection.Count) return false;
             foreach (var currentElement in currentCollection)
             {
-                // Duplicates are not counted, so [a, a, b] and [a, b, b] compare equal because
-                // both have three elements.
-                if (!updatedCollection.Contains(currentElement)) return false;
+                // Duplicates are counted, so [a, a, b] and [a, b, b] differ.
+                if (currentCollection.Count(e => Equals(e, currentElement)) != updatedCollection.Count(e => Equals(e, currentElement))) return false;
             }
             return true;
         }
