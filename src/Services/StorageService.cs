@@ -220,7 +220,7 @@ public class StorageService : IStorageService
             var blobFileInfo = new CalloffAttachmentDto()
             {
                 ContentType = blobInfo.Value.ContentType,
-                Type = AttachmentType.ATTACHMENT,
+                Type = attachmentType,
                 FileName = fileName
             };
 
