@@ -14,26 +14,26 @@ namespace Application.Services;
 /// </summary>
 public class ConsultantRequirementService : IConsultantRequirementService
 {
-    private IConsultantRequirementRepository _contex;
+    private IConsultantRequirementRepository _consultantRequirementRepository;
     private IMapper _mapper;
 
-    public ConsultantRequirementService(IConsultantRequirementRepository context, IMapper mapper)
+    public ConsultantRequirementService(IConsultantRequirementRepository consultantRequirementRepository, IMapper mapper)
     {
-        _contex = context;
+        _consultantRequirementRepository = consultantRequirementRepository;
         _mapper = mapper;
     }
     
     public async Task<SaveResultDto> CreateAsync(ConsultantRequirementDto consultantRequirementDto)
     {
         var consultantRequirement = _mapper.Map<ConsultantRequirement>(consultantRequirementDto);
-        var saveResult = await _contex.Create(consultantRequirement);
+        var saveResult = await _consultantRequirementRepository.Create(consultantRequirement);
         var saveResultDto = _mapper.Map<SaveResultDto>(saveResult);
         return saveResultDto;
     }
 
     public async Task<SaveResultDto> DeleteAsync(Guid consultantRequirementId)
     {
-        var saveResult = await _contex.Delete(consultantRequirementId);
+        var saveResult = await _consultantRequirementRepository.Delete(consultantRequirementId);
         var saveResultDto = _mapper.Map<SaveResultDto>(saveResult);
         return saveResultDto;
     }
@@ -42,14 +42,14 @@ public class ConsultantRequirementService : IConsultantRequirementService
     {
         // Sorting and paging are handed to the repository, so this method never sorts or slices
         // the list itself.
-        var list = await _contex.GetAllPagedAsyncBy(request.SortString, request.SortDirection, request.PageNumber, request.PageSize);
+        var list = await _consultantRequirementRepository.GetAllPagedAsyncBy(request.SortString, request.SortDirection, request.PageNumber, request.PageSize);
         var mapped = _mapper.Map<List<ConsultantRequirementDto>>(list);
 
         // TotalCount is the total across all pages; a page of 10 out of 57 rows reports 57.
         var response = new ClientPagingResponse<ConsultantRequirementDto>
         {
             Data = mapped,
-            TotalCount = await _contex.GetTotalCount()
+            TotalCount = await _consultantRequirementRepository.GetTotalCount()
         };
         
         return response;
@@ -57,7 +57,7 @@ public class ConsultantRequirementService : IConsultantRequirementService
 
     public async Task<IServiceResponse<ConsultantRequirementDto>> GetAsyncById(Guid consultantRequirementId)
     {
-        var result = await _contex.GetAsyncById(consultantRequirementId);
+        var result = await _consultantRequirementRepository.GetAsyncById(consultantRequirementId);
         ConsultantRequirementDto? response = null;
 
         // A missing entity leaves the DTO null while the repository status code is still passed on
@@ -74,7 +74,7 @@ public class ConsultantRequirementService : IConsultantRequirementService
     public async Task<SaveResultDto> UpdateAsync(ConsultantRequirementDto consultantRequirementDto)
     {
         var consultantRequirement = _mapper.Map<ConsultantRequirement>(consultantRequirementDto);
-        var saveResult = await _contex.Update(consultantRequirement);
+        var saveResult = await _consultantRequirementRepository.Update(consultantRequirement);
         var saveResultDto = _mapper.Map<SaveResultDto>(saveResult);
         return saveResultDto;
     }
