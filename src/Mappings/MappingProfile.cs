@@ -79,7 +79,7 @@ public class MappingProfile : Profile
                 Company = src.Company,
                 CoworkerCreatedBy = src.Coworkercreatedby,
                 EndDate = src.Enddate,
-                ServicArea = src.Servicearea,
+                ServiceArea = src.Servicearea,
                 SigmaCompany = src.Sigmacorporation,
                 StartDate = src.Startdate
             });
@@ -163,7 +163,7 @@ public class MappingProfile : Profile
         {
             Id = agreement.Id,
             Type = agreement.Type,
-            ServiceArea = agreement.ServicArea,
+            ServiceArea = agreement.ServiceArea,
             StartDate = startDate,
             EndDate = endDate,
             Comment = comment,

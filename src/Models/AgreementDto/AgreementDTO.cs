@@ -41,7 +41,7 @@ namespace Application.Models.AgreementDto
         public int Company { get; set; }
 
         [JsonPropertyName("servicearea")]
-        public string ServicArea { get; set; }
+        public string ServiceArea { get; set; }
 
         [JsonPropertyName("sigmacorporation")]
 
@@ -60,7 +60,7 @@ namespace Application.Models.AgreementDto
                 CoworkerCreatedBy == other.CoworkerCreatedBy &&
                 EndDate == other.EndDate &&
                 Company == other.Company &&
-                ServicArea == other.ServicArea &&
+                ServiceArea == other.ServiceArea &&
                 Type == other.Type &&
                 SigmaCompany.Equals(other.SigmaCompany); 
         }

@@ -114,7 +114,7 @@ namespace Application.Models.LimeModells.Query
         public string Type { get; set; } = "";
 
         [JsonPropertyName("servicearea")]
-        public string ServicArea { get; set; } = string.Empty;
+        public string ServiceArea { get; set; } = string.Empty;
 
         [JsonPropertyName("startdate")]
         public string StartDate { get; set; } = string.Empty;
