@@ -115,7 +115,7 @@ public class StorageService : IStorageService
                 saveErrors.Add(new SaveStatus()
                 {
                     Status = Status.Warning,
-                    Message = $"{file.FileName} was too large, maximum file size {maxFileSize / (1024 * 1024)}mb."
+                    Message = $"{file.FileName} was too large, maximum file size {maxFileSize / ApiGlobals.MegaByte}mb."
                 });
                 _logger.LogError("{} too large size, will not upload. Maximum filesize is {}, file to upload size is {}", 
                     file.FileName, maxFileSize, file.Length);

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using Application.Constants;
 using Microsoft.AspNetCore.Http;
 
 namespace Application.Validators
@@ -17,7 +18,7 @@ namespace Application.Validators
 
             // Megabytes are binary: 5 gives 5 * 1024 * 1024 = 5242880 bytes; values of 2048 or
             // more overflow int.
-            _maxFileSize = _maxMegabyteSize * 1024 * 1024;
+            _maxFileSize = _maxMegabyteSize * ApiGlobals.MegaByte;
         }
 
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
