@@ -63,8 +63,8 @@ public class StorageService : IStorageService
     {
         // Duplicate names are rejected before anything is uploaded, so a batch such as a.pdf,
         // a.pdf, b.pdf uploads nothing and the error names a.pdf.
-        var dupes = files.Select(item => item.FileName).Distinct();
-        if (dupes.Count() != files.Count())
+        var distinctFileNames = files.Select(item => item.FileName).Distinct();
+        if (distinctFileNames.Count() != files.Count())
         {
             var groupedBlobNames =
                 files.GroupBy(item => item.FileName)
@@ -100,11 +100,11 @@ public class StorageService : IStorageService
         var userEmail = _httpContextAccessor.HttpContext.User.Identity?.Name ?? "N/A";
         // Reuses this user's existing contribution if there is one, otherwise starts a new
         // unattached one that is added later only if it gets files.
-        var attachmentContributions = calloffDto.AttachmentContributions.FirstOrDefault(c => c.AuthorEmail == userEmail) ??
+        var attachmentContribution = calloffDto.AttachmentContributions.FirstOrDefault(c => c.AuthorEmail == userEmail) ??
                                       new CalloffFileContributionDto { Type = AttachmentType.ATTACHMENT };
-        var cvContributions = calloffDto.CvContributions.FirstOrDefault(c => c.AuthorEmail == userEmail) ?? new CalloffFileContributionDto { Type = AttachmentType.CV };
+        var cvContribution = calloffDto.CvContributions.FirstOrDefault(c => c.AuthorEmail == userEmail) ?? new CalloffFileContributionDto { Type = AttachmentType.CV };
         if (attachmentType == AttachmentType.CV)
-            cvContributions.Notes = notes;
+            cvContribution.Notes = notes;
 
         foreach (var file in files)
         {
@@ -134,7 +134,7 @@ public class StorageService : IStorageService
                 switch (attachmentType)
                 {
                     case AttachmentType.CV:
-                         cvContributions.Files.Add(new CalloffAttachmentDto()
+                         cvContribution.Files.Add(new CalloffAttachmentDto()
                          {
                              Id = fileIdForDatabase,
                              ETag = fileResult.Value.ETag.ToString(),
@@ -144,7 +144,7 @@ public class StorageService : IStorageService
                          });
                          break;
                     case AttachmentType.ATTACHMENT:
-                        attachmentContributions.Files.Add(new CalloffAttachmentDto()
+                        attachmentContribution.Files.Add(new CalloffAttachmentDto()
                         {
                             Id = fileIdForDatabase,
                             ETag = fileResult.Value.ETag.ToString(),
@@ -168,14 +168,14 @@ public class StorageService : IStorageService
         }
         // A new contribution is assumed to have an empty AuthorEmail, unlike one found for this
         // user; it is appended only when it received files.
-        if (attachmentContributions.AuthorEmail.Length == 0 && attachmentContributions.Files.Count > 0)
+        if (attachmentContribution.AuthorEmail.Length == 0 && attachmentContribution.Files.Count > 0)
         {
-            calloffDto.AttachmentContributions.Add(attachmentContributions);
+            calloffDto.AttachmentContributions.Add(attachmentContribution);
         }
 
-        if (cvContributions.AuthorEmail.Length == 0 && cvContributions.Files.Count > 0)
+        if (cvContribution.AuthorEmail.Length == 0 && cvContribution.Files.Count > 0)
         {
-            calloffDto.CvContributions.Add(cvContributions);
+            calloffDto.CvContributions.Add(cvContribution);
         }
 
         var sb = new StringBuilder();
