@@ -61,7 +61,7 @@ public static class ModelExtensions
       return currentCalloff.Status != CalloffStatus.PUBLISHED && currentCalloff.Status != CalloffStatus.IN_PROGRESS;
    }
 
-   private static bool AllowStatusChangePolicyForUnitManager(object c, object updatedObject)
+   private static bool AllowStatusChangePolicyForUnitManager(object currentObject, object updatedObject)
    {
       // Yields false for null and for any status other than the two below.
       var newStatus = (CalloffStatus?)updatedObject;
