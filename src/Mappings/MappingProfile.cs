@@ -136,7 +136,7 @@ public class MappingProfile : Profile
         CreateMap<SaveStatus, SaveResultDto>()
             .ForMember(target => target.Status,
                 opt => opt.MapFrom(src =>
-                    (int)src.Status == 0 ? SaveStatusDtv.Success : SaveStatusDtv.Failure));
+                    (int)src.Status == 0 ? SaveStatusDto.Success : SaveStatusDto.Failure));
     }
 
     private static SelectAgreementOptionDto ConvertToSelectAgreementOptionDto(LimeAgreementObject agreement)

@@ -58,7 +58,7 @@ namespace Application.Models
         /// <summary>
         /// Id and Message default to empty strings rather than null.
         /// </summary>
-        public SaveStatusDtv Status { get; set; }
+        public SaveStatusDto Status { get; set; }
         public string Id { get; set; } = "";
         public string Message { get; set; } = "";
     }

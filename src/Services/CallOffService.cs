@@ -123,7 +123,7 @@ public class CallOffService : ICallOffService
             return new SaveResultDto()
             {
                 Id = string.Empty,
-                Status = SaveStatusDtv.Failure,
+                Status = SaveStatusDto.Failure,
                 Message = $"Illegal initial status: {calloff.Status}"
             };
         }
@@ -135,7 +135,7 @@ public class CallOffService : ICallOffService
             return new SaveResultDto()
             {
                 Id = string.Empty,
-                Status = SaveStatusDtv.Failure,
+                Status = SaveStatusDto.Failure,
                 Message = "Only one file contribution set per user allowed"
             };
         }
@@ -169,7 +169,7 @@ public class CallOffService : ICallOffService
                 new SaveResultDto()
                 {
                     Id = calloff.Id.ToString(),
-                    Status = SaveStatusDtv.Failure,
+                    Status = SaveStatusDto.Failure,
                     Message = $"Failed to update calloff {calloff.Id}. Caused by: {responseData.StatusCode}"
                 });
         }
@@ -181,7 +181,7 @@ public class CallOffService : ICallOffService
                 new SaveResultDto()
                 {
                     Id = calloff.Id.ToString(),
-                    Status = SaveStatusDtv.Failure,
+                    Status = SaveStatusDto.Failure,
                     Message = $"Illegal status transition from {current.Status} to {calloff.Status}"
                 });
         }
@@ -230,7 +230,7 @@ public class CallOffService : ICallOffService
                 new SaveResultDto
                 {
                     Id = calloff.Id.ToString(),
-                    Status = SaveStatusDtv.Failure,
+                    Status = SaveStatusDto.Failure,
                     Message = $"Failed to update calloff {calloff.Id}. Caused by: {responseData.StatusCode}"
                 });
         }
@@ -289,7 +289,7 @@ public class CallOffService : ICallOffService
                  new SaveResultDto
                  {
                      Id = calloff.Id.ToString(),
-                     Status = SaveStatusDtv.Failure,
+                     Status = SaveStatusDto.Failure,
                      Message = "Only one file contribution set per user allowed"
                  });
          }

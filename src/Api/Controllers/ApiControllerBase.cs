@@ -22,7 +22,7 @@ public abstract class ApiControllerBase : ControllerBase
 
     protected IActionResult Answer<T>(IServiceResponse<T> response) => StatusCode((int)response.StatusCode, response.Value);
 
-    protected IActionResult Answer(SaveResultDto result) => result.Status == SaveStatusDtv.Success ? Ok(result) : BadRequest(result);
+    protected IActionResult Answer(SaveResultDto result) => result.Status == SaveStatusDto.Success ? Ok(result) : BadRequest(result);
 
     protected IActionResult Answer(SaveStatus status) => status.Status == Status.Success ? Ok(status) : BadRequest(status);
 

@@ -5,7 +5,7 @@ namespace Application.Models
    /// <summary>
    /// Only two outcomes; kinds of failure cannot be told apart from this value.
    /// </summary>
-   public enum SaveStatusDtv
+   public enum SaveStatusDto
    {
       Success,
       Failure
